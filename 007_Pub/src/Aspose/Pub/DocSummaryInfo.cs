@@ -1,0 +1,38 @@
+namespace Aspose.Pub;
+
+public class DocSummaryInfo : MetaInfo
+{
+	private MetaInfo userDefinedProperties;
+
+	/// <summary>
+	/// Each property is keyed by a fixed numeric identifier: 2 for category, 5 for company, 28 for
+	/// language.
+	/// </summary>
+	public string Category => GetStringByID(2u);
+
+	public string Company => GetStringByID(5u);
+
+	public string Language => GetStringByID(28u);
+
+	public MetaInfo UserDefinedProperties => userDefinedProperties;
+
+	public void SetCategory(string value)
+	{
+		properties[2u] = value;
+	}
+
+	public void SetCompany(string value)
+	{
+		properties[5u] = value;
+	}
+
+	public void SetLanguage(string value)
+	{
+		properties[28u] = value;
+	}
+
+	internal void SetUserDefinedProperties(MetaInfo value)
+	{
+		userDefinedProperties = value;
+	}
+}
