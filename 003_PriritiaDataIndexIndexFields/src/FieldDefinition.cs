@@ -269,7 +269,7 @@ namespace Priritia.Data.Index.Index.Fields
 			return fieldEncoder.MakeSortField(this, orderIsReversed);
 		}
 
-		public object GetFieldableProperty(Lucene.Net.Documents.IFieldable fieldable)
+		public object GetFieldableProperty(Lucene.Net.Index.IIndexableField fieldable)
 		{
 			var encoder = GetEncoder();
 			return encoder.GetFieldableProperty(fieldable);
@@ -287,13 +287,13 @@ namespace Priritia.Data.Index.Index.Fields
 			return fieldEncoder.GetDefaultFieldValue();
 		}
 
-		public void AddFieldableIntoPropertyList(Lucene.Net.Documents.IFieldable fieldable, IPropertyList propertyList)
+		public void AddFieldableIntoPropertyList(Lucene.Net.Index.IIndexableField fieldable, IPropertyList propertyList)
 		{
 			var encoder = GetEncoder();
 			encoder.AddFieldableIntoPropertyList(this, fieldable, propertyList);
 		}
 
-		public void AddFieldablesIntoPropertyList(IList<Lucene.Net.Documents.IFieldable> fieldableList, IPropertyList propertyList)
+		public void AddFieldablesIntoPropertyList(IList<Lucene.Net.Index.IIndexableField> fieldableList, IPropertyList propertyList)
 		{
 			IEncoder encoder = GetEncoder();
 			encoder.AddFieldablesIntoPropertyList(this, fieldableList, propertyList);

@@ -7,11 +7,14 @@ namespace Priritia.Data.Index.Index.Fields
     using Priritia.Data.Index.Base.Lucene.Net.Analysis;
 
     using Lucene.Net.Analysis;
+    using Lucene.Net.Analysis.Core;
+    using Lucene.Net.Analysis.Miscellaneous;
     using Lucene.Net.Analysis.Standard;
     using Lucene.Net.Documents;
     using Lucene.Net.Util;
 
     using Interop.Index;
+    using FieldType = Interop.Index.FieldType;
 
     /// <summary>
     /// Provides access to all the search field definitions for the specified project.
@@ -255,6 +258,7 @@ namespace Priritia.Data.Index.Index.Fields
         private readonly Dictionary<string, IFieldDefinition> _fieldOverrides;
         private readonly LowercaseKeywordAnalyzer _lowercaseKeywordAnalyzer;
         private readonly PerFieldAnalyzerWrapper _perFieldAnalyzer;
+        private readonly Dictionary<string, Analyzer> _fieldAnalyzers = new Dictionary<string, Analyzer>();
         private readonly StandardAnalyzer _standardAnalyzer;
         private readonly KeywordAnalyzer _keywordAnalyzer;
         private readonly Analyzer _defaultAnalyzer;
@@ -476,14 +480,14 @@ namespace Priritia.Data.Index.Index.Fields
             // those beyond the analyzer's default limit. The LUCENE_30 match version fixes
             // tokenizing behaviour; changing it can make search terms disagree with terms already
             // written to an index.
-            _standardAnalyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30) { MaxTokenLength = Int32.MaxValue };
+            _standardAnalyzer = new StandardAnalyzer(LuceneVersion.LUCENE_30) { MaxTokenLength = Int32.MaxValue };
             _keywordAnalyzer = new KeywordAnalyzer();
             _lowercaseKeywordAnalyzer = new LowercaseKeywordAnalyzer();
 
             // Must be assigned before the wrapper is built and before SetDefaultFieldAnalyzers
             // runs, since SetFieldAnalyzer compares against this reference.
             _defaultAnalyzer = this._standardAnalyzer;
-            _perFieldAnalyzer = new PerFieldAnalyzerWrapper(_defaultAnalyzer);
+            _perFieldAnalyzer = new PerFieldAnalyzerWrapper(_defaultAnalyzer, _fieldAnalyzers);
 
             _fieldOverrides = new Dictionary<string, IFieldDefinition>();
 
@@ -552,7 +556,7 @@ namespace Priritia.Data.Index.Index.Fields
             // only returns the instances built in the constructor.
             if (analyzer != _defaultAnalyzer)
             {
-                this._perFieldAnalyzer.AddAnalyzer(fieldName, analyzer);
+                this._fieldAnalyzers[fieldName] = analyzer;
             }
         }
 
@@ -591,7 +595,7 @@ namespace Priritia.Data.Index.Index.Fields
         private void UnSetFieldAnalyzer(string fieldName)
         { 
             // overriden analyzers removed if a new search object is used by the same main process.
-            _perFieldAnalyzer.AddAnalyzer(fieldName, null);
+            _fieldAnalyzers[fieldName] = null;
         }
 
         /// <summary>

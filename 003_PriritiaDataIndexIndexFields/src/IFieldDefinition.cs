@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using Lucene.Net.Documents;
+using Lucene.Net.Index;
 using Lucene.Net.Search;
 using Interop.GalvoviaShared;
 using Interop.Index;
+using FieldType = Interop.Index.FieldType;
 
 namespace Priritia.Data.Index.Index.Fields
 {
@@ -32,17 +34,17 @@ namespace Priritia.Data.Index.Index.Fields
 
 		SortField MakeSortField(bool orderIsReversed);
 
-		void AddFieldableIntoPropertyList(IFieldable fieldable, IPropertyList propertyList);
+		void AddFieldableIntoPropertyList(IIndexableField fieldable, IPropertyList propertyList);
 
 		/// <summary>
 		/// Takes all fields with the same name together, so a multi-valued field can become a
 		/// single property.
 		/// </summary>
-		void AddFieldablesIntoPropertyList(IList<IFieldable> fieldableList, IPropertyList propertyList);
+		void AddFieldablesIntoPropertyList(IList<IIndexableField> fieldableList, IPropertyList propertyList);
 
 		void AddFieldValueIntoDocument(object value, Document document);
 
-		object GetFieldableProperty(IFieldable fieldable);
+		object GetFieldableProperty(IIndexableField fieldable);
 
 		object GetStoredProperty(string fieldStoredValue);
 

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
 
-using Priritia.Data.Index.Base.Interop.GalvoviaShared;
+using Interop.GalvoviaShared;
 using Priritia.Data.Index.Base.Lucene.Net.Search;
 
-using LuceneIFieldable = Lucene.Net.Documents.IFieldable;
+using LuceneIFieldable = Lucene.Net.Index.IIndexableField;
 using LuceneDocument = Lucene.Net.Documents.Document;
 using LuceneField = Lucene.Net.Documents.Field;
 using LuceneSortField = Lucene.Net.Search.SortField;
@@ -52,7 +52,7 @@ namespace Priritia.Data.Index.Index.Fields.Types
 
         public object GetFieldableProperty(LuceneIFieldable fieldable)
         {
-            return GetStoredProperty(fieldable.StringValue);
+            return GetStoredProperty(fieldable.GetStringValue());
         }
 
         public object GetStoredProperty(string fieldStoredValue)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Lucene.Net.Documents;
+using Lucene.Net.Index;
 using Lucene.Net.Search;
 using Interop.GalvoviaShared;
 
@@ -13,14 +14,14 @@ namespace Priritia.Data.Index.Index.Fields.Types
 	{
 		void AddFieldValueIntoDocument(FieldDefinition fieldDefinition, object value, Document document);
 
-		void AddFieldableIntoPropertyList(FieldDefinition fieldDefinition, IFieldable fieldable, IPropertyList propertyList);
+		void AddFieldableIntoPropertyList(FieldDefinition fieldDefinition, IIndexableField fieldable, IPropertyList propertyList);
 
 		/// <summary>
 		/// The list holds fields that share one name, in document order.
 		/// </summary>
-		void AddFieldablesIntoPropertyList(FieldDefinition fieldDefinition, IList<IFieldable> fieldables, IPropertyList propertyList);
+		void AddFieldablesIntoPropertyList(FieldDefinition fieldDefinition, IList<IIndexableField> fieldables, IPropertyList propertyList);
 
-		object GetFieldableProperty(IFieldable fieldable);
+		object GetFieldableProperty(IIndexableField fieldable);
 
 		SortField MakeSortField(FieldDefinition fieldDefinition, bool isReversed);
 

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
 
-using Priritia.Data.Index.Base.Interop.GalvoviaShared;
+using Interop.GalvoviaShared;
 using Priritia.Data.Index.Base.Lucene.Net.Search;
 
-using LuceneIFieldable = Lucene.Net.Documents.IFieldable;
+using LuceneIFieldable = Lucene.Net.Index.IIndexableField;
 using LuceneDocument = Lucene.Net.Documents.Document;
 using LuceneField = Lucene.Net.Documents.Field;
 using LuceneSortField = Lucene.Net.Search.SortField;
@@ -44,12 +44,12 @@ namespace Priritia.Data.Index.Index.Fields.Types
             document.Add(field);
         }
 
-        public void AddFieldableIntoPropertyList(FieldDefinition fieldDefinition, LuceneIFieldable fieldable, Priritia.Data.Index.Base.Interop.GalvoviaShared.IPropertyList propertyList)
+        public void AddFieldableIntoPropertyList(FieldDefinition fieldDefinition, LuceneIFieldable fieldable, Interop.GalvoviaShared.IPropertyList propertyList)
         {
             propertyList.Add(fieldDefinition.FieldName, StoredUIntFieldableToInt(fieldable));
         }
 
-        public void AddFieldablesIntoPropertyList(FieldDefinition fieldDefinition, IList<LuceneIFieldable> fieldables, Priritia.Data.Index.Base.Interop.GalvoviaShared.IPropertyList propertyList)
+        public void AddFieldablesIntoPropertyList(FieldDefinition fieldDefinition, IList<LuceneIFieldable> fieldables, Interop.GalvoviaShared.IPropertyList propertyList)
         {
             IEnumerable<Int32> properties = fieldables.Select(StoredUIntFieldableToInt);
             propertyList.Add(fieldDefinition.FieldName, properties.ToArray());
@@ -136,7 +136,7 @@ namespace Priritia.Data.Index.Index.Fields.Types
 
         private static Int32 StoredUIntFieldableToInt(LuceneIFieldable fieldable)
         {
-            return StoredUIntToInt(int.Parse(fieldable.StringValue, NumberStyles.HexNumber));
+            return StoredUIntToInt(int.Parse(fieldable.GetStringValue(), NumberStyles.HexNumber));
         }
 
         private static Int32 StoredUIntToInt(Int32 value)

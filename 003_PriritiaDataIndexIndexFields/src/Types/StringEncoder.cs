@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-using Priritia.Data.Index.Base.Interop.GalvoviaShared;
-using Priritia.Data.Index.Base.Interop.Index;
+using Interop.GalvoviaShared;
+using Interop.Index;
 using Priritia.Data.Index.Base.Lucene.Net.Search;
 
-using LuceneIFieldable = Lucene.Net.Documents.IFieldable;
+using LuceneIFieldable = Lucene.Net.Index.IIndexableField;
 using LuceneDocument = Lucene.Net.Documents.Document;
 using LuceneField = Lucene.Net.Documents.Field;
 using LuceneSortField = Lucene.Net.Search.SortField;
@@ -81,7 +81,7 @@ namespace Priritia.Data.Index.Index.Fields.Types
 
         public object GetFieldableProperty(LuceneIFieldable fieldable)
         {
-            return fieldable.StringValue;
+            return fieldable.GetStringValue();
         }
 
         public object GetStoredProperty(string fieldStoredValue)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lucene.Net.Documents;
+using Lucene.Net.Index;
 using Interop.Index;
 using IFieldDefinition = Priritia.Data.Index.Index.Fields.IFieldDefinition;
 
@@ -22,7 +22,7 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
 			_fieldThatNeedValue = fieldThatNeedValue;
 		}
 
-		public void Add(IFieldable fieldable)
+		public void Add(IIndexableField fieldable)
 		{
 			var fieldValue = fieldable != null ? _fieldThatNeedValue.GetFieldableProperty(fieldable) : string.Empty;
 			if (_fieldValueCount.ContainsKey(fieldValue))

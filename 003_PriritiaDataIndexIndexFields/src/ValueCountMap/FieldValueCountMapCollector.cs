@@ -4,7 +4,7 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
     /// Collects every hit's grouping-field value into one FieldValueCountMap, so the searcher must
     /// be the one that produced the per-segment doc ids.
     /// </summary>
-    public class FieldValueCountMapCollector : Lucene.Net.Search.Collector
+    public class FieldValueCountMapCollector : Lucene.Net.Search.ICollector
     {
         private readonly Lucene.Net.Search.IndexSearcher _indexSearcher;
         private readonly FieldValueCountMap _fieldValueCountMap;
@@ -23,16 +23,16 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
             get { return _fieldValueCountMap; }
         }
 
-        public override bool AcceptsDocsOutOfOrder
+        public bool AcceptsDocsOutOfOrder
         {
             get { return true; }
         }
 
-        public override void SetScorer(Lucene.Net.Search.Scorer scorer)
+        public void SetScorer(Lucene.Net.Search.Scorer scorer)
         {
         }
 
-        public override void Collect(int doc)
+        public void Collect(int doc)
         {
             // retrieve document
             var document = _indexSearcher.Doc(_docBase + doc);
@@ -40,11 +40,11 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
             _fieldValueCountMap.Add(viewField);
         }
 
-        public override void SetNextReader(Lucene.Net.Index.IndexReader reader, int docBase)
+        public void SetNextReader(Lucene.Net.Index.AtomicReaderContext context)
         {
             // Must be set before Collect runs for this segment, or documents from the wrong
             // segment would be loaded.
-            _docBase = docBase;
+            _docBase = context.DocBase;
         }
 
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using Priritia.Data.Index.Base.Interop.Index;
+using Interop.Index;
 
 namespace Priritia.Data.Index.Index.Fields.ValueCountMap
 {

@@ -1,4 +1,4 @@
-using Priritia.Data.Index.Base.Interop.GalvoviaShared;
+using Interop.GalvoviaShared;
 
 namespace Priritia.Data.Index.Index.Fields.ValueCountMap
 {

@@ -6,6 +6,7 @@ using Priritia.Data.Index.Utils;
 using Interop.GalvoviaShared;
 using Interop.Index;
 using Lucene.Net.Documents;
+using Lucene.Net.Index;
 
 namespace Priritia.Data.Index.Index
 {
@@ -39,14 +40,14 @@ namespace Priritia.Data.Index.Index
 			_propertyList = propertyList;
 		}
 
-		public PropertyList(FieldDefinitions fieldDefinitions, IEnumerable<IFieldable> fieldables, IEnumerable<string> fieldNames = null)
+		public PropertyList(FieldDefinitions fieldDefinitions, IEnumerable<IIndexableField> fieldables, IEnumerable<string> fieldNames = null)
 		{
 			_fieldDefinitions = fieldDefinitions;
 			_properties = new Dictionary<string, object>();
 			Add(fieldables, fieldNames);
 		}
 
-		public void Add(IEnumerable<IFieldable> fieldables, IEnumerable<string> fieldNamesArray = null)
+		public void Add(IEnumerable<IIndexableField> fieldables, IEnumerable<string> fieldNamesArray = null)
 		{
 			// Decoded values go into the wrapped list when there is one, so they land where the
 			// caller will read them.
@@ -67,12 +68,12 @@ namespace Priritia.Data.Index.Index
 					{
 						// A non-list here means this is the second occurrence of the name, so the
 						// single value moves into a new list.
-						var fieldableList = value as IList<IFieldable>;
+						var fieldableList = value as IList<IIndexableField>;
 						if(fieldableList == null)
 						{
-							fieldableList = new List<IFieldable>();
+							fieldableList = new List<IIndexableField>();
 							grouppedFieldables[fieldable.Name] = fieldableList;
-							fieldableList.Add((IFieldable)value);
+							fieldableList.Add((IIndexableField)value);
 						}
 						fieldableList.Add(fieldable);
 					}
@@ -88,14 +89,14 @@ namespace Priritia.Data.Index.Index
 			{
 				var fieldDef = _fieldDefinitions.GetFieldDefinition(fieldKey);
 				var value = grouppedFieldables[fieldKey];
-				var fieldable = value as IFieldable;
+				var fieldable = value as IIndexableField;
 				if(fieldable != null)
 				{
 					fieldDef.AddFieldableIntoPropertyList(fieldable, list);
 				}
 				else
 				{
-					var fieldableList = (IList<IFieldable>)value;
+					var fieldableList = (IList<IIndexableField>)value;
 					fieldDef.AddFieldablesIntoPropertyList(fieldableList, list);
 				}
 			}
