@@ -314,8 +314,6 @@ namespace Priritia.Data.Index.Index.Fields
             AddFieldDefinitionToDefaults(new FieldDefinition(Field.GENERIC_FIELD_DESCRIPTION, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreYes, false));
             AddFieldDefinitionToDefaults(new FieldDefinition(Field.GENERIC_FIELD_DATE, FieldType.FieldTypeDate, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreYes, false));
             AddFieldDefinitionToDefaults(new FieldDefinition(Field.GENERIC_FIELD_CREATIONDATE, FieldType.FieldTypeDate, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreYes, false));
-            // Size is FieldTypeLongInteger, which GetAnalyzer does not group with dates and
-            // integers.
             AddFieldDefinitionToDefaults(new FieldDefinition(Field.GENERIC_FIELD_SIZE, FieldType.FieldTypeLongInteger, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreYes, false));
             AddFieldDefinitionToDefaults(new FieldDefinition(Field.GENERIC_FIELD_DISPLAYLOCATION, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreYes, false));
             AddFieldDefinitionToDefaults(new FieldDefinition(Field.GENERIC_FIELD_DISPLAYNAME, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreYes, false));
@@ -562,12 +560,11 @@ namespace Priritia.Data.Index.Index.Fields
 
         private Analyzer GetAnalyzer(IFieldDefinition fieldDefinition)
         {
-            // Order decides the result. The type is tested before the keyword flags, so a date or
-            // integer field gets the keyword analyzer whatever its modifiers. FieldTypeLongInteger
-            // and any other type is not caught here and falls through to the flag tests like a
-            // string.
+            // Order decides the result. The type is tested before the keyword flags, so a date,
+            // integer or long integer field gets the keyword analyzer whatever its modifiers.
             if (fieldDefinition.FieldType == FieldType.FieldTypeDate ||
-                fieldDefinition.FieldType == FieldType.FieldTypeInteger)
+                fieldDefinition.FieldType == FieldType.FieldTypeInteger ||
+                fieldDefinition.FieldType == FieldType.FieldTypeLongInteger)
             {
                 // Standard analyzer would cut this.
                 return this._keywordAnalyzer;
