@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Priritia.Tests
 {
+    [Collection("log4net")]
     public class PropertyListTests
     {
         private sealed class TokenizableValue : ITokenizableFieldValue

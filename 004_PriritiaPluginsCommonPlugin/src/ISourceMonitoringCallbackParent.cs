@@ -1,5 +1,3 @@
-using Priritia.Utils;
-
 namespace Priritia.Plugins.CommonPlugin
 {
     /// <summary>

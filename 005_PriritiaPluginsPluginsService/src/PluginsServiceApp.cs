@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
 using Priritia.Common.Library.Exception;
-using Priritia.Common.Library.Extensions.Algorithms;
 using Priritia.Common.Library.System.Threading;
 using Priritia.Common.Logging;
 using Priritia.DesktopSearch.Branding;
