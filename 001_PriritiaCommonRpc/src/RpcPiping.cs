@@ -33,12 +33,11 @@ namespace Priritia.Common.Rpc {
 			m_serviceHost.Open();
 		}
 
+		/// <summary>
+		/// Aborts, as Rpc.StopService does, so closing never waits for calls still running.
+		/// </summary>
 		public void Dispose() {
-			try {
-				m_serviceHost?.Close();
-			} catch (Exception) {
-				m_serviceHost?.Abort();
-			}
+			m_serviceHost?.Abort();
 			m_serviceHost = null;
 		}
 	}
