@@ -179,12 +179,12 @@ namespace Priritia.Plugins.PluginsService
             {
                 // Write the config file
                 var logConfigXml = string.Format(LogConfig, profilePath);
-                // The profile folder must already exist, because WriteAllText does not create it.
-                // If it is missing, the exception ends startup through the caller's catch. In
+                // WriteAllText does not create the profile folder, so it is made first. In
                 // LogConfig, {0} becomes profilePath, which gives
                 // profilePath\Logs\PriritiaPlugins.log4. With 32MB files and 4 backups, the logs
                 // hold about 160MB at most. Any literal brace added to LogConfig must be doubled,
                 // or string.Format throws.
+                Directory.CreateDirectory(profilePath);
                 File.WriteAllText(configPath, logConfigXml);
             }
 
