@@ -169,9 +169,7 @@ namespace Priritia.Common.Library.System.Registry
     {
         public static readonly RegistryBaseKey BaseKeys = RegistryBaseKey.CurrentUser;
 
-        public RegistryManager(RegistryBaseKey baseKey) { BaseKey = baseKey; }
-
-        public RegistryBaseKey BaseKey { get; }
+        public RegistryManager(RegistryBaseKey baseKey) { }
 
         public void Dispose() { }
     }
