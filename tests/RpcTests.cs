@@ -43,6 +43,27 @@ namespace Priritia.Tests
         }
 
         [Fact]
+        public void TcpProtocolHostsAndAnswersOverItsOwnBinding()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            string address = "localhost:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            using (var rpc = new Rpc(address, "tcp"))
+            {
+                rpc.AddServiceEndpoint("RpcTestsTcpEcho", typeof(EchoService), typeof(IEchoService));
+                rpc.StartService();
+                var info = rpc.MakeServiceInfo(address);
+                Assert.IsType<NetTcpBinding>(info.BindingInstance);
+                var factory = new ChannelFactory<IEchoService>(info.BindingInstance, info.EndpointAddress("RpcTestsTcpEcho"));
+                var client = factory.CreateChannel();
+                Assert.Equal("over tcp", client.Echo("over tcp"));
+                ((IClientChannel)client).Close();
+                factory.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceInfoNamesTheClientAddressAndThePipeBinding()
         {
             using (var rpc = new Rpc("localhost"))

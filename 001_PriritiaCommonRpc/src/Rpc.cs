@@ -36,7 +36,8 @@ namespace Priritia.Common.Rpc {
 
 		/// <param name="protocol">tcp, http, net.pipe</param>
 		public Rpc(string bindingAddress = "localhost", string protocol = "net.pipe") {
-			m_protocol = protocol;
+			// WCF names the tcp scheme net.tcp.
+			m_protocol = protocol == "tcp" ? "net.tcp" : protocol;
 			m_bindingAddress = bindingAddress;
 		}
 
@@ -44,13 +45,13 @@ namespace Priritia.Common.Rpc {
 			Dispose(true);
 		}
 
-		private static System.ServiceModel.Channels.Binding Binding {
+		private System.ServiceModel.Channels.Binding Binding {
 			get {
-				// One binding is shared by every Rpc instance and every ServiceInfo; it is built
-				// lazily without a lock, and Dispose on any instance clears it for all.
-				if (m_binding == null) {
-					// Always a named-pipe binding, whatever protocol was passed to the
-					// constructor, so the protocol only changes the address scheme.
+				// One binding is shared by every Rpc instance and every ServiceInfo of the same
+				// protocol; it is built lazily without a lock, built again when an instance of
+				// another protocol asks for it, and Dispose on any instance clears it for all.
+				if (m_binding == null || m_binding.Scheme != m_protocol) {
+					// The named-pipe binding's limits and timeouts are given to tcp and http too.
 					NetNamedPipeBinding binding = new NetNamedPipeBinding(NetNamedPipeSecurityMode.None);
 					binding.MaxBufferPoolSize = 0;
 					binding.MaxReceivedMessageSize = Int32.MaxValue;
@@ -68,6 +69,29 @@ namespace Priritia.Common.Rpc {
 					binding.CloseTimeout = new TimeSpan(0, 1, 0);
 
 					m_binding = binding;
+					if (m_protocol == "net.tcp") {
+						m_binding = new NetTcpBinding(SecurityMode.None) {
+							MaxBufferPoolSize = binding.MaxBufferPoolSize,
+							MaxReceivedMessageSize = binding.MaxReceivedMessageSize,
+							MaxConnections = binding.MaxConnections,
+							ReaderQuotas = binding.ReaderQuotas,
+							ReceiveTimeout = binding.ReceiveTimeout,
+							SendTimeout = binding.SendTimeout,
+							OpenTimeout = binding.OpenTimeout,
+							CloseTimeout = binding.CloseTimeout,
+						};
+					} else if (m_protocol == "http") {
+						// Every endpoint requires a session, which http has through a reliable session.
+						m_binding = new WSHttpBinding(SecurityMode.None, true) {
+							MaxBufferPoolSize = binding.MaxBufferPoolSize,
+							MaxReceivedMessageSize = binding.MaxReceivedMessageSize,
+							ReaderQuotas = binding.ReaderQuotas,
+							ReceiveTimeout = binding.ReceiveTimeout,
+							SendTimeout = binding.SendTimeout,
+							OpenTimeout = binding.OpenTimeout,
+							CloseTimeout = binding.CloseTimeout,
+						};
+					}
 				}
 
 				return m_binding;
