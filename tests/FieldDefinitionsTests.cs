@@ -69,7 +69,10 @@ namespace Priritia.Tests
                 definitions.Add("code", new FieldDefinition("code", FieldType.FieldTypeString,
                     KeywordProcessingModifier.KeywordProcessingModDontTokenize | KeywordProcessingModifier.KeywordProcessingModNoLowerCaseOrBaseForm));
                 definitions.Add("tag", new FieldDefinition("tag", FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModDontTokenize));
+                // A default date overridden by a tokenized string takes the standard analyzer.
+                definitions.Add("creationdate", new FieldDefinition("creationdate", FieldType.FieldTypeString));
                 var analyzer = definitions.GetAnalyzer();
+                Assert.Equal(new[] { "hello", "world" }, TestIndex.Tokens(analyzer, "creationdate", "Hello World"));
 
                 // Tokenized string: split and lowercased.
                 Assert.Equal(new[] { "hello", "world" }, TestIndex.Tokens(analyzer, "title", "Hello World"));

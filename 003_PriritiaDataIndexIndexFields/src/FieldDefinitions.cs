@@ -550,11 +550,16 @@ namespace Priritia.Data.Index.Index.Fields
         {
             var analyzer = GetAnalyzer(fieldDefinition);
             // The wrapper already sends unmapped fields to _defaultAnalyzer, so only non-default
-            // choices are registered. The comparison is by reference. It holds because GetAnalyzer
-            // only returns the instances built in the constructor.
+            // choices are registered; a default choice clears the mapping an earlier definition of
+            // that name (such as an overridden default) left. The comparison is by reference. It
+            // holds because GetAnalyzer only returns the instances built in the constructor.
             if (analyzer != _defaultAnalyzer)
             {
                 this._fieldAnalyzers[fieldName] = analyzer;
+            }
+            else
+            {
+                UnSetFieldAnalyzer(fieldName);
             }
         }
 
@@ -816,6 +821,8 @@ namespace Priritia.Data.Index.Index.Fields
             if (alsoDisposeManaged)
             {
                 _keywordAnalyzer.Dispose();
+                _standardAnalyzer.Dispose();
+                _lowercaseKeywordAnalyzer.Dispose();
                 _perFieldAnalyzer.Dispose();
             }
 

@@ -178,7 +178,8 @@ namespace Priritia.Data.Index.Index.Fields.Types
                 return null;
             }
 
-            // Only applies to sys_uri values ending in an escaped question mark.
+            // Only applies to sys_uri values ending in a backslash and a question mark, e.g.
+            // c:\dir\? for the entries directly in c:\dir; the value is not escaped yet.
             if (!value.EndsWith("\\?")) {
                 return null;
             }
