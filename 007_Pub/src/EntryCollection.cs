@@ -1,11 +1,12 @@
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
+using System.Security;
 using System.Text;
 using System.Xml;
 
 /// <summary>
-/// Builds the markup by string concatenation; title, note and code are appended without escaping,
-/// so markup characters in them reach the output as-is.
+/// Builds the markup by string concatenation; title, note and code are escaped, so markup
+/// characters in them stay text.
 /// </summary>
 internal sealed class EntryCollection : Collection<LedgerEntry>
 {
@@ -21,7 +22,7 @@ internal sealed class EntryCollection : Collection<LedgerEntry>
 			bool flag = entry.GetTitle() != null;
 			if (flag)
 			{
-				stringBuilder.Append(ResourceStrings.LookupString(1770623938) + entry.GetTitle() + ResourceStrings.LookupString(1770623980));
+				stringBuilder.Append(ResourceStrings.LookupString(1770623938) + SecurityElement.Escape(entry.GetTitle()) + ResourceStrings.LookupString(1770623980));
 			}
 			// XmlConvert gives culture-independent text, e.g. true as "true" and amount 1.5 as
 			// "1.5".
@@ -30,7 +31,7 @@ internal sealed class EntryCollection : Collection<LedgerEntry>
 			bool flag2 = text != null;
 			if (flag2)
 			{
-				stringBuilder.Append(ResourceStrings.LookupString(1770623572) + text + ResourceStrings.LookupString(1770623553));
+				stringBuilder.Append(ResourceStrings.LookupString(1770623572) + SecurityElement.Escape(text) + ResourceStrings.LookupString(1770623553));
 			}
 			stringBuilder.Append(ResourceStrings.LookupString(1770623615) + XmlConvert.ToString(entry.GetSequence()) + ResourceStrings.LookupString(1770623589));
 			stringBuilder.Append(ResourceStrings.LookupString(1770623628) + XmlConvert.ToString(entry.GetAmount()) + ResourceStrings.LookupString(1770623677));
@@ -39,7 +40,7 @@ internal sealed class EntryCollection : Collection<LedgerEntry>
 			bool flag3 = text2 != null;
 			if (flag3)
 			{
-				stringBuilder.Append(ResourceStrings.LookupString(1770623742) + text2 + ResourceStrings.LookupString(1770623727));
+				stringBuilder.Append(ResourceStrings.LookupString(1770623742) + SecurityElement.Escape(text2) + ResourceStrings.LookupString(1770623727));
 			}
 			stringBuilder.Append(ResourceStrings.LookupString(1770623249));
 			stringBuilder.Append(ResourceStrings.LookupString(1770623290));

@@ -16,7 +16,10 @@ internal sealed class HashHelper
 		bool flag2 = version == HashKind.Sha256;
 		if (flag2)
 		{
-			return SHA256.Create().ComputeHash(fileKey);
+			using (SHA256 sha256 = SHA256.Create())
+			{
+				return sha256.ComputeHash(fileKey);
+			}
 		}
 		throw new ArgumentException(ResourceStrings.LookupString(1770629093));
 	}

@@ -10,9 +10,12 @@ internal sealed class StreamValidator
 	internal int[] ReadAndVerify(uint first, uint second)
 	{
 		int[] array = new int[encoder.GetPrimaryBuffer().Length];
-		// Slot zero gets the sum of both arguments, but the loop below overwrites it whenever the
-		// buffer is non-empty and readable.
-		array[0] = (int)(first + second);
+		// Slot zero, when the buffer has one, gets the sum of both arguments, but the loop below
+		// overwrites it whenever the buffer is non-empty and readable.
+		if (array.Length > 0)
+		{
+			array[0] = (int)(first + second);
+		}
 		if (encoder.GetPrimaryBuffer().Length > 0 && encoder.GetPrimaryBuffer().CanRead)
 		{
 			// Only the first half of the buffer plus one byte is compared and copied; the rest of

@@ -5,12 +5,12 @@ public class DocSummaryInfo : MetaInfo
 	private MetaInfo userDefinedProperties;
 
 	/// <summary>
-	/// Each property is keyed by a fixed numeric identifier: 2 for category, 5 for company, 28 for
+	/// Each property is keyed by a fixed numeric identifier: 2 for category, 15 for company, 28 for
 	/// language.
 	/// </summary>
 	public string Category => GetStringByID(2u);
 
-	public string Company => GetStringByID(5u);
+	public string Company => GetStringByID(15u);
 
 	public string Language => GetStringByID(28u);
 
@@ -23,7 +23,7 @@ public class DocSummaryInfo : MetaInfo
 
 	public void SetCompany(string value)
 	{
-		properties[5u] = value;
+		properties[15u] = value;
 	}
 
 	public void SetLanguage(string value)

@@ -102,6 +102,7 @@ public static extern uint NCryptImportKey(SafeProviderHandle provider, IntPtr im
 public static extern uint NCryptOpenStorageProvider(out SafeProviderHandle provider, string providerName, uint flags);
 [SecurityCritical]
 public sealed class SafeProviderHandle : Microsoft.Win32.SafeHandles.SafeHandleZeroOrMinusOneIsInvalid {
+public SafeProviderHandle() : base(true) { }
 public override bool IsInvalid {
 // Only a zero handle counts as invalid here, so a handle of -1 is still passed to NCryptFreeObject
 // on release.
@@ -115,6 +116,7 @@ return NCryptNative.NCryptFreeObject(handle) == 0;
 }
 [SecurityCritical]
 public sealed class SafeKeyHandle : Microsoft.Win32.SafeHandles.SafeHandleZeroOrMinusOneIsInvalid {
+public SafeKeyHandle() : base(true) { }
 public override bool IsInvalid {
 // As with the provider handle, only zero is invalid; -1 is released like any other value.
 get { return handle == IntPtr.Zero; }

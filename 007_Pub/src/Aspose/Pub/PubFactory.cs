@@ -57,6 +57,7 @@ namespace Aspose.Pub
 
             if ((byteOrderHi != 0xE8) || (byteOrderLo != 0xAC))
             {
+                fs.Dispose();
                 throw ExceptionFactory.Create(FieldKind.Code09, Array.Empty<object>());
             }
 
@@ -73,6 +74,7 @@ namespace Aspose.Pub
                 return new ModernPubParser(reader, fs, doc);
             }
 
+            fs.Dispose();
             throw ExceptionFactory.Create(FieldKind.Code01, Array.Empty<object>());
         }
 
