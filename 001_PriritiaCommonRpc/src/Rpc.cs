@@ -75,10 +75,6 @@ namespace Priritia.Common.Rpc {
 							MaxReceivedMessageSize = binding.MaxReceivedMessageSize,
 							MaxConnections = binding.MaxConnections,
 							ReaderQuotas = binding.ReaderQuotas,
-							ReceiveTimeout = binding.ReceiveTimeout,
-							SendTimeout = binding.SendTimeout,
-							OpenTimeout = binding.OpenTimeout,
-							CloseTimeout = binding.CloseTimeout,
 						};
 					} else if (m_protocol == "http") {
 						// Every endpoint requires a session, which http has through a reliable session.
@@ -86,12 +82,12 @@ namespace Priritia.Common.Rpc {
 							MaxBufferPoolSize = binding.MaxBufferPoolSize,
 							MaxReceivedMessageSize = binding.MaxReceivedMessageSize,
 							ReaderQuotas = binding.ReaderQuotas,
-							ReceiveTimeout = binding.ReceiveTimeout,
-							SendTimeout = binding.SendTimeout,
-							OpenTimeout = binding.OpenTimeout,
-							CloseTimeout = binding.CloseTimeout,
 						};
 					}
+					m_binding.ReceiveTimeout = binding.ReceiveTimeout;
+					m_binding.SendTimeout = binding.SendTimeout;
+					m_binding.OpenTimeout = binding.OpenTimeout;
+					m_binding.CloseTimeout = binding.CloseTimeout;
 				}
 
 				return m_binding;
