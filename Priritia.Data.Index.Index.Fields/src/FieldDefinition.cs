@@ -5,7 +5,7 @@ using Priritia.Data.Index.Utils;
 using Interop.GalvoviaShared;
 using Interop.Index;
 using IFieldDefinition = Priritia.Data.Index.Index.Fields.IFieldDefinition;
-using Field = Interop.Index.IFieldDefinition;
+using IInteropFieldDefinition = Interop.Index.IFieldDefinition;
 
 namespace Priritia.Data.Index.Index.Fields
 {
@@ -13,7 +13,7 @@ namespace Priritia.Data.Index.Index.Fields
 	/// Describes one index field. Settings left at their defaults fall back to the process-wide
 	/// modifier set through SetGlobalKeywordProcessing.
 	/// </summary>
-	public class FieldDefinition : IFieldDefinition, Field
+	public class FieldDefinition : IFieldDefinition, IInteropFieldDefinition
 	{
 		/// <summary>
 		/// Static and mutable, so a change affects every definition that still uses the default
@@ -25,10 +25,10 @@ namespace Priritia.Data.Index.Index.Fields
 			KeywordProcessingModifier.KeywordProcessingModStopWords | KeywordProcessingModifier.KeywordProcessingModNoLowerCaseOrBaseForm;
 
 		/// <summary>
-		/// Zero means "no modifier set here": EffectiveProcessingModifier then returns the global
+		/// None means "no modifier set here": EffectiveProcessingModifier then returns the global
 		/// modifier. Because of this, a field cannot ask for an explicit empty modifier set.
 		/// </summary>
-		private const KeywordProcessingModifier DefaultKeywordProcessingModifier = (KeywordProcessingModifier)0;
+		private const KeywordProcessingModifier DefaultKeywordProcessingModifier = KeywordProcessingModifier.KeywordProcessingModNone;
 
 		private const KeywordProcessingType DefaultKeywordProcessingType = KeywordProcessingType.KeywordProcessingTypeNone;
 
@@ -101,13 +101,13 @@ namespace Priritia.Data.Index.Index.Fields
 
 		public bool IsInternal { get; private set; }
 
-		KeywordProcessingType Field.KeywordProcessingType
+		KeywordProcessingType IInteropFieldDefinition.KeywordProcessingType
 		{
 			get { return _keywordProcessingType; } 
 			set { _keywordProcessingType = value; }
 		}
 
-		KeywordProcessingModifier Field.KeywordProcessingModifier
+		KeywordProcessingModifier IInteropFieldDefinition.KeywordProcessingModifier
 		{
 			get { return _keywordProcessingModifier; }
 			set { _keywordProcessingModifier = value; }
@@ -259,50 +259,42 @@ namespace Priritia.Data.Index.Index.Fields
 
 		public string MakeQueryFieldOperand(string operation, string value)
 		{
-			var fieldEncoder = GetEncoder();
-			return fieldEncoder.MakeQueryFieldOperand(this, operation, value);
+			return GetEncoder().MakeQueryFieldOperand(this, operation, value);
 		}
 
 		public Lucene.Net.Search.SortField MakeSortField(bool orderIsReversed)
 		{
-			var fieldEncoder = GetEncoder();
-			return fieldEncoder.MakeSortField(this, orderIsReversed);
+			return GetEncoder().MakeSortField(this, orderIsReversed);
 		}
 
 		public object GetFieldableProperty(Lucene.Net.Index.IIndexableField fieldable)
 		{
-			var encoder = GetEncoder();
-			return encoder.GetFieldableProperty(fieldable);
+			return GetEncoder().GetFieldableProperty(fieldable);
 		}
 
 		public object GetStoredProperty(string fieldStoredValue)
 		{
-			var fieldEncoder = GetEncoder();
-			return fieldEncoder.GetStoredProperty(fieldStoredValue);
+			return GetEncoder().GetStoredProperty(fieldStoredValue);
 		}
 
 		public object GetDefaultFieldValue()
 		{
-			var fieldEncoder = GetEncoder();
-			return fieldEncoder.GetDefaultFieldValue();
+			return GetEncoder().GetDefaultFieldValue();
 		}
 
 		public void AddFieldableIntoPropertyList(Lucene.Net.Index.IIndexableField fieldable, IPropertyList propertyList)
 		{
-			var encoder = GetEncoder();
-			encoder.AddFieldableIntoPropertyList(this, fieldable, propertyList);
+			GetEncoder().AddFieldableIntoPropertyList(this, fieldable, propertyList);
 		}
 
 		public void AddFieldablesIntoPropertyList(IList<Lucene.Net.Index.IIndexableField> fieldableList, IPropertyList propertyList)
 		{
-			IEncoder encoder = GetEncoder();
-			encoder.AddFieldablesIntoPropertyList(this, fieldableList, propertyList);
+			GetEncoder().AddFieldablesIntoPropertyList(this, fieldableList, propertyList);
 		}
 
 		public void AddFieldValueIntoDocument(object value, Lucene.Net.Documents.Document document)
 		{
-			var fieldEncoder = GetEncoder();
-			fieldEncoder.AddFieldValueIntoDocument(this, value, document);
+			GetEncoder().AddFieldValueIntoDocument(this, value, document);
 		}
 	}
 }

@@ -46,7 +46,7 @@ namespace Priritia.Data.Index.Index.Fields
         private static readonly IFieldDefinition ContentFieldDefinition;
         #endregion
 
-        #region Field definitionss
+        #region Field definitions
 
         /// <summary>
         /// The string values, not the constant names, are the keys for definitions and analyzers,
@@ -275,12 +275,11 @@ namespace Priritia.Data.Index.Index.Fields
         {
             // Add the default field definitions:
             ContentFieldDefinition = new FieldDefinition(Field.LUCENE_CONTENT, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeStemming, StoreNo, true);
-            // These literals equal Field.SEARCH_ALL_STRING and Field.SEARCH_ALL_STRING_WILDCARD
-            // and must stay equal to them. Both definitions go only into
+            // Both definitions go only into
             // SearchAllFieldDefinitions, not Defaults. TryGetValue therefore misses them by name,
             // and GetFieldDefinition would create a default definition for either.
-            SearchAllStringFieldDefinition = new FieldDefinition("all_string", FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreNo, true);
-            SearchAllWildcardStringFieldDefinition = new FieldDefinition("all_string_wildcard", FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModWildcardSearch, KeywordProcessingType.KeywordProcessingTypeNone, StoreNo, true);
+            SearchAllStringFieldDefinition = new FieldDefinition(Field.SEARCH_ALL_STRING, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreNo, true);
+            SearchAllWildcardStringFieldDefinition = new FieldDefinition(Field.SEARCH_ALL_STRING_WILDCARD, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModWildcardSearch, KeywordProcessingType.KeywordProcessingTypeNone, StoreNo, true);
 
             SearchAllFieldDefinitions.Add(ContentFieldDefinition);
             SearchAllFieldDefinitions.Add(SearchAllStringFieldDefinition);

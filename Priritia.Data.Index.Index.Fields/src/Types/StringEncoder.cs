@@ -46,9 +46,7 @@ namespace Priritia.Data.Index.Index.Fields.Types
 
         public void AddFieldValueIntoDocument(FieldDefinition fieldDefinition, object value, LuceneDocument document)
         {
-            ITokenizableFieldValue tokenizableFieldValue = null;
-            if (value is ITokenizableFieldValue) {
-                tokenizableFieldValue = (ITokenizableFieldValue)value;
+            if (value is ITokenizableFieldValue tokenizableFieldValue) {
                 value = tokenizableFieldValue.Value;
             }
             try {
@@ -172,9 +170,7 @@ namespace Priritia.Data.Index.Index.Fields.Types
 
         private string SysUriQueryFieldPatchIfRequired(FieldDefinition fieldDefinition, string value)
         {
-            const string sysUriFieldName = "sys_uri";
-
-            if (fieldDefinition.FieldName != sysUriFieldName) {
+            if (fieldDefinition.FieldName != FieldDefinitions.Field.SYS_FIELD_URI) {
                 return null;
             }
 

@@ -15,7 +15,7 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
         /// Mutable struct enumerator held in a non-readonly field. If it were readonly, MoveNext
         /// would advance a copy and iteration would never progress.
         /// </summary>
-        private Dictionary<object, int>.Enumerator m_valuesEnumerator;
+        private Dictionary<object, int>.Enumerator m_itemsEnumerator;
 
         public BidirectionalValueCountMapItemIterator(Dictionary<object, int> dictionary)
         {
@@ -30,7 +30,7 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
         /// </summary>
         public void Reset()
         {
-            m_valuesEnumerator = m_mapRef.GetEnumerator();
+            m_itemsEnumerator = m_mapRef.GetEnumerator();
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
         {
             for (int i = 1; i <= count; ++i)
             {
-                if (!m_valuesEnumerator.MoveNext())
+                if (!m_itemsEnumerator.MoveNext())
                 {
                     break;
                 }
@@ -50,13 +50,13 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
 
         public bool Next(out IVariantPair obj)
         {
-            if (!m_valuesEnumerator.MoveNext())
+            if (!m_itemsEnumerator.MoveNext())
             {
                 obj = null;
                 return false;
             }
 
-            obj = new VariantPair(m_valuesEnumerator.Current.Key, m_valuesEnumerator.Current.Value);
+            obj = new VariantPair(m_itemsEnumerator.Current.Key, m_itemsEnumerator.Current.Value);
             return true;
         }
 
@@ -65,7 +65,7 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return m_valuesEnumerator;
+            return m_itemsEnumerator;
         }
     }
 }

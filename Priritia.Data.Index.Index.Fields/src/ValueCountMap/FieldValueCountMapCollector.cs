@@ -36,8 +36,8 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
         {
             // retrieve document
             var document = _indexSearcher.Doc(_docBase + doc);
-            var viewField = document.GetField(_groupingFieldName);
-            _fieldValueCountMap.Add(viewField);
+            var groupingField = document.GetField(_groupingFieldName);
+            _fieldValueCountMap.Add(groupingField);
         }
 
         public void SetNextReader(Lucene.Net.Index.AtomicReaderContext context)

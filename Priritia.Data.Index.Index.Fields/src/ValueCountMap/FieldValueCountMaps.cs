@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using Interop.GalvoviaShared;
 using Interop.Index;
 
 namespace Priritia.Data.Index.Index.Fields.ValueCountMap
@@ -32,9 +33,9 @@ namespace Priritia.Data.Index.Index.Fields.ValueCountMap
             foreach (string fieldName in _fieldsThatNeedValue.Keys)
             {
                 object value;
-                // A nonzero result means the field was not found; such documents are counted under
+                // Any result but S_OK means the field was not found; such documents are counted under
                 // the empty string instead of being skipped.
-                if (properties.Find(fieldName, out value) != 0)
+                if (properties.Find(fieldName, out value) != NE.S_OK)
                     value = string.Empty;
 
                 var valueToCountMap = (Dictionary<object, uint>) _fieldsThatNeedValue[fieldName];

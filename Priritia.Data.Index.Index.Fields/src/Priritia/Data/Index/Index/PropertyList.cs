@@ -55,7 +55,7 @@ namespace Priritia.Data.Index.Index
 
 			// A null filter takes every field; an empty filter takes none.
 			var fieldNames = fieldNamesArray != null ? fieldNamesArray.ToList() : null;
-			var grouppedFieldables = new Dictionary<string, object>();
+			var groupedFieldables = new Dictionary<string, object>();
 			foreach(var fieldable in fieldables)
 			{
 				if(fieldNames == null || fieldNames.Contains(fieldable.Name))
@@ -64,7 +64,7 @@ namespace Priritia.Data.Index.Index
 					// Lucene documents can hold several fields with the same name. The first one
 					// is kept as a single IFieldable and turned into a list when a second one
 					// arrives, so multi-valued fields are decoded together.
-					if(grouppedFieldables.TryGetValue(fieldable.Name, out value))
+					if(groupedFieldables.TryGetValue(fieldable.Name, out value))
 					{
 						// A non-list here means this is the second occurrence of the name, so the
 						// single value moves into a new list.
@@ -72,23 +72,23 @@ namespace Priritia.Data.Index.Index
 						if(fieldableList == null)
 						{
 							fieldableList = new List<IIndexableField>();
-							grouppedFieldables[fieldable.Name] = fieldableList;
+							groupedFieldables[fieldable.Name] = fieldableList;
 							fieldableList.Add((IIndexableField)value);
 						}
 						fieldableList.Add(fieldable);
 					}
 					else
 					{
-						grouppedFieldables.Add(fieldable.Name, fieldable);
+						groupedFieldables.Add(fieldable.Name, fieldable);
 					}
 				}
 			}
 			// Every name in this dictionary maps either to one IFieldable or to a list of two or
 			// more.
-			foreach(var fieldKey in grouppedFieldables.Keys)
+			foreach(var fieldKey in groupedFieldables.Keys)
 			{
 				var fieldDef = _fieldDefinitions.GetFieldDefinition(fieldKey);
-				var value = grouppedFieldables[fieldKey];
+				var value = groupedFieldables[fieldKey];
 				var fieldable = value as IIndexableField;
 				if(fieldable != null)
 				{
@@ -134,20 +134,19 @@ namespace Priritia.Data.Index.Index
 				{
 					string warning = string.Format("Could not add property '{0}' into document '{1}': {2}",
 						fieldName,
-						Logging_GetSysUri(),
+						GetSysUriForLogging(),
 						e);
 					Log.Warn(warning);
 				}
 			}
 		}
 
-		private string Logging_GetSysUri()
+		private string GetSysUriForLogging()
 		{
 			IPropertyList propertyList = _propertyList ?? this;
 
 			object value;
-			const string field = "sys_uri";
-			if (propertyList.Find(field, out value) == NE.S_OK &&
+			if (propertyList.Find(FieldDefinitions.Field.SYS_FIELD_URI, out value) == NE.S_OK &&
 			    value is ITokenizableFieldValue)
 			{
 				value = ((ITokenizableFieldValue)value).Value;
