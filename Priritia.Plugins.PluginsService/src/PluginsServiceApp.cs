@@ -262,9 +262,9 @@ namespace Priritia.Plugins.PluginsService
                 // Shutdown throws, and the catch then falls back to Environment.Exit.
                 Current.Shutdown();
             }
-            catch (Exception blah)
+            catch (Exception handlingException)
             {
-                blah.Handle();
+                handlingException.Handle();
                 Environment.Exit(0);
             }
         }

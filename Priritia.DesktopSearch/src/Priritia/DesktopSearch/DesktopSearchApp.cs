@@ -106,7 +106,7 @@ namespace Priritia.DesktopSearch
 				if( s_proxyManager == null )
 				{
 					s_proxyManager = new ProxyManager( AppServices );
-					ThreadExecution.ExecuteInMainThreadSynchronously( (Action) (() => s_proxyManager.SetOwner(Current.Windows.OfType<Window>().FirstOrDefault())) );	//	Temporary fix
+					ThreadExecution.ExecuteInMainThreadSynchronously( () => s_proxyManager.SetOwner(Current.Windows.OfType<Window>().FirstOrDefault()) );	//	Temporary fix
 				}
 
 				return s_proxyManager;
@@ -246,7 +246,7 @@ namespace Priritia.DesktopSearch
 				}
 
 				StartupProfiler.Add( "SetSecurityProtocol" );
-				if( Enum.TryParse( (SetupSettings.FromConfigFile()).ReadEntry( "SecurityProtocol" ), out SecurityProtocolType type ) )
+				if( Enum.TryParse( SetupSettings.FromConfigFile().ReadEntry( "SecurityProtocol" ), out SecurityProtocolType type ) )
 					ServicePointManager.SecurityProtocol = type;
 
 				StartupProfiler.Add( "AppStartupAsync" );
