@@ -1,7 +1,4 @@
-using System.Resources;
 using Aspose.Pub;
-
-using system = System;
 
 	/// <summary>
 	/// Every accessor forwards to the current SettingsStore, so SetSettings(null) makes them throw

@@ -1,9 +1,6 @@
 using System;
-using System.Resources;
 
-using system = System;
-
-	internal sealed class ErrorCodeException : system.Exception
+	internal sealed class ErrorCodeException : Exception
 	{
 		private int code;
 

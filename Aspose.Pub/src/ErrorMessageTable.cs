@@ -1,7 +1,3 @@
-using System.Resources;
-
-using system = System;
-
 	internal sealed class ErrorMessageTable : ErrorTableBase
 	{
 		/// <summary>

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Resources;
-
-using system = System;
 
 	internal sealed class FieldKind
 	{

@@ -1,9 +1,6 @@
 using System;
 using System.Diagnostics;
-using System.Resources;
 using System.Threading;
-
-using system = System;
 
 	internal static class Iterators
 	{

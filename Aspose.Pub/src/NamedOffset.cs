@@ -1,7 +1,3 @@
-using System.Resources;
-
-using system = System;
-
 /// <summary>
 /// Plain holder; nothing here checks length or title.
 /// </summary>
