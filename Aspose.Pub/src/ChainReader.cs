@@ -1,16 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Resources;
-
-using system = System;
 
 	internal sealed class ChainReader
 	{
 		private readonly byte[] table;
 
-		public ChainReader(byte[] checkSum)
+		public ChainReader(byte[] table)
 		{
-			table = checkSum;
+			this.table = table;
 		}
 
 		/// <summary>

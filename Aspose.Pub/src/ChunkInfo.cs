@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Describes one chunk: start offset, length, label and metadata. Metadata is never null after
 /// construction unless replaced with null.
@@ -16,9 +14,9 @@ internal sealed class ChunkInfo
 		return this.startOffset;
 	}
 
-	public void SetStartOffset(long versionId)
+	public void SetStartOffset(long value)
 	{
-		this.startOffset = versionId;
+		this.startOffset = value;
 	}
 
 	public string GetLabel()
@@ -26,9 +24,9 @@ internal sealed class ChunkInfo
 		return this.label;
 	}
 
-	public void SetLabel(string name)
+	public void SetLabel(string value)
 	{
-		this.label = name;
+		this.label = value;
 	}
 
 	public Metadata GetMetadata()
@@ -36,9 +34,9 @@ internal sealed class ChunkInfo
 		return this.metadata;
 	}
 
-	public void SetMetadata(Metadata xmlMemento)
+	public void SetMetadata(Metadata value)
 	{
-		this.metadata = xmlMemento;
+		this.metadata = value;
 	}
 
 	public long GetLength()
@@ -46,9 +44,9 @@ internal sealed class ChunkInfo
 		return this.length;
 	}
 
-	public void SetLength(long timestamp)
+	public void SetLength(long value)
 	{
-		this.length = timestamp;
+		this.length = value;
 	}
 
 	private long startOffset;

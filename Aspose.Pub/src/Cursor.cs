@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Pairs a read position with the chunk it belongs to; both are plain settable fields.
 /// </summary>
@@ -10,9 +8,9 @@ internal sealed class Cursor
 		return this.position;
 	}
 
-	public void SetPosition(long timestamp)
+	public void SetPosition(long value)
 	{
-		this.position = timestamp;
+		this.position = value;
 	}
 
 	public ChunkInfo GetNode()
@@ -20,9 +18,9 @@ internal sealed class Cursor
 		return this.node;
 	}
 
-	public void SetNode(ChunkInfo description)
+	public void SetNode(ChunkInfo value)
 	{
-		this.node = description;
+		this.node = value;
 	}
 
 	private long position;

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.Resources;
-
-using system = System;
 
 	internal sealed class FontTableStore
 	{
@@ -32,46 +29,46 @@ using system = System;
 			return blobs.Keys;
 		}
 
-		public void AddOffset(ushort obj, uint offset)
+		public void AddOffset(ushort id, uint offset)
 		{
 			// Add throws if the id is present; call RemoveOffset first to replace a value.
-			offsets.Add(obj, offset);
+			offsets.Add(id, offset);
 		}
 
-		public void RemoveOffset(ushort obj)
+		public void RemoveOffset(ushort id)
 		{
-			offsets.Remove(obj);
+			offsets.Remove(id);
 		}
 
-		public bool HasOffset(ushort obj)
+		public bool HasOffset(ushort id)
 		{
-			return offsets.ContainsKey(obj);
+			return offsets.ContainsKey(id);
 		}
 
-		public uint GetOffset(ushort obj)
+		public uint GetOffset(ushort id)
 		{
 			// The indexer throws KeyNotFoundException for an absent id; check HasOffset first.
-			return offsets[obj];
+			return offsets[id];
 		}
 
-		public void AddBlob(ushort obj, byte[] data)
+		public void AddBlob(ushort id, byte[] data)
 		{
-			blobs.Add(obj, data);
+			blobs.Add(id, data);
 		}
 
-		public void RemoveBlob(ushort obj)
+		public void RemoveBlob(ushort id)
 		{
-			blobs.Remove(obj);
+			blobs.Remove(id);
 		}
 
-		public bool HasBlob(ushort obj)
+		public bool HasBlob(ushort id)
 		{
-			return blobs.ContainsKey(obj);
+			return blobs.ContainsKey(id);
 		}
 
-		public byte[] GetBlob(ushort obj)
+		public byte[] GetBlob(ushort id)
 		{
 			// The stored array is returned as is, so changes by the caller show up in the store.
-			return blobs[obj];
+			return blobs[id];
 		}
 	}

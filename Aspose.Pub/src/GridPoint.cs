@@ -3,16 +3,16 @@
 /// </summary>
 internal sealed class GridPoint
 {
-	public GridPoint(int row, int col)
+	public GridPoint(int x, int y)
 	{
-		this.x = row;
-		this.y = col;
+		this.x = x;
+		this.y = y;
 	}
 
-	public GridPoint(GridPoint anchor)
+	public GridPoint(GridPoint other)
 	{
-		this.x = anchor.x;
-		this.y = anchor.y;
+		this.x = other.x;
+		this.y = other.y;
 	}
 
 	public int GetX()
@@ -27,8 +27,7 @@ internal sealed class GridPoint
 
 	public GridPoint Clone()
 	{
-		int num = this.x;
-		return new GridPoint(num, this.y);
+		return new GridPoint(this.x, this.y);
 	}
 
 	private readonly int x;

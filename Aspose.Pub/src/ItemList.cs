@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using System.Resources;
 using Aspose.Pub;
-
-using system = System;
 
 	internal sealed class ItemList : PageBase
 	{
@@ -11,8 +8,8 @@ using system = System;
 		/// <summary>
 		/// The list starts empty; items only come in through AddItem.
 		/// </summary>
-		internal ItemList(Document doc, uint id, DocumentOwner startHandler, uint offset, int size)
-			: base(doc, id, startHandler, offset, size)
+		internal ItemList(Document doc, uint id, DocumentOwner owner, uint offset, int size)
+			: base(doc, id, owner, offset, size)
 		{
 			items = new List<DocumentItem>();
 		}

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Plain data holder for one exported entry; string fields may stay null and are then left out of
 /// the markup.
@@ -11,9 +9,9 @@ internal sealed class LedgerEntry
 		return this.timestamp;
 	}
 
-	public void SetTimestamp(long newRowIndex)
+	public void SetTimestamp(long value)
 	{
-		this.timestamp = newRowIndex;
+		this.timestamp = value;
 	}
 
 	public long GetSequence()
@@ -21,9 +19,9 @@ internal sealed class LedgerEntry
 		return this.sequence;
 	}
 
-	public void SetSequence(long newLength)
+	public void SetSequence(long value)
 	{
-		this.sequence = newLength;
+		this.sequence = value;
 	}
 
 	public decimal GetAmount()
@@ -31,9 +29,9 @@ internal sealed class LedgerEntry
 		return this.amount;
 	}
 
-	public void SetAmount(decimal newCoefficient)
+	public void SetAmount(decimal value)
 	{
-		this.amount = newCoefficient;
+		this.amount = value;
 	}
 
 	public string GetTitle()
@@ -71,9 +69,9 @@ internal sealed class LedgerEntry
 		return this.isActive;
 	}
 
-	public void SetIsActive(bool newDataIsString)
+	public void SetIsActive(bool value)
 	{
-		this.isActive = newDataIsString;
+		this.isActive = value;
 	}
 
 	private long timestamp;

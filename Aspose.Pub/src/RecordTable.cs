@@ -1,17 +1,13 @@
 internal sealed class RecordTable
 {
-	/// <summary>
-	/// Parameter names differ from the fields: the first argument is stored as version, the second
-	/// as checksum, the third as count.
-	/// </summary>
-	internal RecordTable(uint checksum, uint headerOffset, uint headerSize, uint[] uncompressedSizes, uint[] compressedSizes, TableEntry[] pagesURanges)
+	internal RecordTable(uint version, uint checksum, uint count, uint[] offsets, uint[] lengths, TableEntry[] entries)
 	{
-		this.version = checksum;
-		this.checksum = headerOffset;
-		this.count = headerSize;
-		this.offsets = uncompressedSizes;
-		this.lengths = compressedSizes;
-		this.entries = pagesURanges;
+		this.version = version;
+		this.checksum = checksum;
+		this.count = count;
+		this.offsets = offsets;
+		this.lengths = lengths;
+		this.entries = entries;
 	}
 
 	public uint GetVersion()

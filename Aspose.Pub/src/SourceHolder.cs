@@ -3,9 +3,9 @@
 /// </summary>
 internal class SourceHolder : ParentBase
 {
-	public SourceHolder(DataSource zipArchive)
+	public SourceHolder(DataSource source)
 	{
-		this.source = zipArchive;
+		this.source = source;
 		this.ehr = StateFlags.None;
 	}
 

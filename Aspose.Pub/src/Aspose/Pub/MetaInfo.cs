@@ -41,14 +41,14 @@ namespace Aspose.Pub
         /// Bytes FF FE select little-endian and FE FF big-endian; any other pair also falls back to
         /// little-endian, while RawByteOrder still reports the raw bytes.
         /// </summary>
-        internal void SetByteOrder(byte byteOrderHiOrderLo, byte byteOrderLoOrderHi)
+        internal void SetByteOrder(byte first, byte second)
         {
-            firstByte = byteOrderHiOrderLo; secondByte = byteOrderLoOrderHi;
-            if ((byteOrderHiOrderLo == 0xFF) && (byteOrderLoOrderHi == 0xFE))
+            firstByte = first; secondByte = second;
+            if ((first == 0xFF) && (second == 0xFE))
             {
                 littleEndian = true;
             }
-            else if ((byteOrderHiOrderLo == 0xFE) && (byteOrderLoOrderHi == 0xFF))
+            else if ((first == 0xFE) && (second == 0xFF))
             {
                 littleEndian = false;
             }
