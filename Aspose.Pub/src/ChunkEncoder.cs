@@ -13,8 +13,7 @@ internal sealed class ChunkEncoder
 			this.trailerByte = key[1];
 		}
 		this.primaryBuffer.Write(key, 0, key.Length);
-		bool flag = this.BuildMask(key);
-		if (flag)
+		if (this.BuildMask(key))
 		{
 			this.counter = 10;
 		}
@@ -64,32 +63,28 @@ internal sealed class ChunkEncoder
 		{
 			this.headerByte = 0;
 		}
-		bool flag = this.primaryBuffer.Length > 0L;
-		if (flag)
+		if (this.primaryBuffer.Length > 0L)
 		{
 			// Walks the last half-plus-one bytes backwards, e.g. 10 buffered bytes check indices 9
 			// down to 4. The reference sink must already be set.
-			int num = (int)this.primaryBuffer.Length / 2 + 1;
-			byte[] array = this.primaryBuffer.ToArray();
-			bool flag2 = CodecState.cwv() == byte.MaxValue;
-			if (flag2)
+			int count = (int)this.primaryBuffer.Length / 2 + 1;
+			byte[] bytes = this.primaryBuffer.ToArray();
+			if (CodecState.cwv() == byte.MaxValue)
 			{
 				CodecState.cww(128);
 			}
-			int num2 = array.Length - 1;
-			for (int i = 0; i < num; i++)
+			int index = bytes.Length - 1;
+			for (int i = 0; i < count; i++)
 			{
-				bool flag3 = array[num2] == byte.MaxValue;
-				if (flag3)
+				if (bytes[index] == byte.MaxValue)
 				{
 					this.counter++;
 				}
-				bool flag4 = array[num2] != (byte)this.reference.cvs()[num2];
-				if (flag4)
+				if (bytes[index] != (byte)this.reference.cvs()[index])
 				{
 					CodecState.cwu(128);
 				}
-				num2--;
+				index--;
 			}
 		}
 	}
@@ -97,14 +92,11 @@ internal sealed class ChunkEncoder
 	internal void ApplyOptions(string encryptKey, bool cyckey)
 	{
 		StreamValidator validator = new StreamValidator(this);
-		uint num = 5U;
-		uint num2 = 5U;
-		int[] array = validator.ReadAndVerify(num, num2);
+		int[] values = validator.ReadAndVerify(5U, 5U);
 		// The trailer byte is updated only when the validator returns at least ten values.
-		bool flag = array.Length >= 10;
-		if (flag)
+		if (values.Length >= 10)
 		{
-			this.trailerByte = (byte)array[9];
+			this.trailerByte = (byte)values[9];
 		}
 	}
 
@@ -113,8 +105,7 @@ internal sealed class ChunkEncoder
 	/// </summary>
 	private void Advance()
 	{
-		bool flag = this.counter != 10;
-		if (flag)
+		if (this.counter != 10)
 		{
 			this.counter += 5;
 		}

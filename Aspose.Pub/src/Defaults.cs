@@ -5,16 +5,12 @@ internal static class Defaults
     public static Color DefaultColor()
     {
         // default(Color) equals Color.Empty: ARGB value zero, not a named or known color.
-        Color Result = default;
-
-        return Result;
+        return default;
     }
 
     public static double DefaultScale()
     {
-        double Result = 10;
-
-        return Result;
+        return 10;
     }
 
     /// <summary>
@@ -22,22 +18,16 @@ internal static class Defaults
     /// </summary>
     public static int[] EmptyIntArray()
     {
-        int[] Result = new int[] { };
-
-        return Result;
+        return new int[] { };
     }
 
     public static ushort[] EmptyUShortArray()
     {
-        ushort[] Result = new ushort[] { };
-
-        return Result;
+        return new ushort[] { };
     }
 
     public static Segment[] EmptySegmentArray()
     {
-        Segment[] Result = new Segment[] { };
-
-        return Result;
+        return new Segment[] { };
     }
 }

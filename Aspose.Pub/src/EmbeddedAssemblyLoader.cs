@@ -81,15 +81,14 @@ internal static partial class EmbeddedAssemblyLoader
                 // Entries are separated by ':'; within an entry the first '|' field is the
                 // assembly to load and every later field is a name that maps to it. For example
                 // "A|x|y" maps x and y to one shared loader for A.
-                string[] array = ResourceStrings.LookupString(1770633816).Split(':');
-                for (var i = 0; i < array.Length; i++)
+                string[] entryTexts = ResourceStrings.LookupString(1770633816).Split(':');
+                for (var i = 0; i < entryTexts.Length; i++)
                 {
-                    string[] array2 = array[i].Split('|');
-                    var loader = new AssemblyEntry(array2[0]);
-                    int num = array2.Length;
-                    for (var j = 1; j < num; j++)
+                    string[] names = entryTexts[i].Split('|');
+                    var loader = new AssemblyEntry(names[0]);
+                    for (var j = 1; j < names.Length; j++)
                     {
-                        string key = array2[j];
+                        string key = names[j];
                         // Add throws on a repeated name, so each name may appear only once across
                         // all entries.
                         dictionary.Add(key, loader);

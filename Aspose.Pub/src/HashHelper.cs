@@ -6,15 +6,13 @@ internal sealed class HashHelper
 	/// <summary>
 	/// Any kind other than Legacy or Sha256 throws ArgumentException.
 	/// </summary>
-	internal static byte[] ComputeDigest(HashKind version, byte[] fileKey)
+	internal static byte[] ComputeDigest(HashKind kind, byte[] fileKey)
 	{
-		bool flag = version == HashKind.Legacy;
-		if (flag)
+		if (kind == HashKind.Legacy)
 		{
 			return new ByteTransformer().chz(fileKey);
 		}
-		bool flag2 = version == HashKind.Sha256;
-		if (flag2)
+		if (kind == HashKind.Sha256)
 		{
 			using (SHA256 sha256 = SHA256.Create())
 			{

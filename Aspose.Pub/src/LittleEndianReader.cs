@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 internal static class LittleEndianReader
 {
 	/// <summary>
@@ -8,12 +6,12 @@ internal static class LittleEndianReader
 	/// </summary>
 	public static ushort ReadUInt16LE(byte[] data, int offset)
 	{
-		return (ushort)((int)data[offset + 1] << 8 | (int)data[offset]);
+		return (ushort)(data[offset + 1] << 8 | data[offset]);
 	}
 
 	public static uint ReadUInt32LE(byte[] data, int offset)
 	{
-		return (uint)((int)data[offset + 3] << 24 | (int)data[offset + 2] << 16 | (int)data[offset + 1] << 8 | (int)data[offset]);
+		return (uint)(data[offset + 3] << 24 | data[offset + 2] << 16 | data[offset + 1] << 8 | data[offset]);
 	}
 
 	public static ulong ReadUInt64LE(byte[] data, int offset)

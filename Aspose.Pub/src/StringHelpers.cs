@@ -8,17 +8,16 @@ internal sealed class StringHelpers
 	/// </summary>
 	internal static bool ContainsText(string target, string text, bool caseInsensitive)
 	{
-		bool flag = caseInsensitive;
-		bool flag2;
-		if (flag)
+		bool contains;
+		if (caseInsensitive)
 		{
-			flag2 = target.ToUpper().Contains(text.ToUpper());
+			contains = target.ToUpper().Contains(text.ToUpper());
 		}
 		else
 		{
-			flag2 = target.Contains(text);
+			contains = target.Contains(text);
 		}
-		return flag2;
+		return contains;
 	}
 
 	internal static bool HasText(string target)

@@ -10,32 +10,30 @@ internal static class StyleHelper
 	/// </summary>
 	public static ParagraphStyle GetDefaultParagraphStyle(ParagraphStyle elementStyle, Document document)
 	{
-		int num = ((elementStyle.DefaultStyleIndex < 0) ? 0 : elementStyle.DefaultStyleIndex);
-		bool flag = num >= document.DefaultParagraphStyles.Length;
+		int index = ((elementStyle.DefaultStyleIndex < 0) ? 0 : elementStyle.DefaultStyleIndex);
 		ParagraphStyle paragraphStyle;
-		if (flag)
+		if (index >= document.DefaultParagraphStyles.Length)
 		{
 			paragraphStyle = document.DefaultParagraphStyles[0];
 		}
 		else
 		{
-			paragraphStyle = document.DefaultParagraphStyles[num];
+			paragraphStyle = document.DefaultParagraphStyles[index];
 		}
 		return paragraphStyle;
 	}
 
 	public static TextStyle GetDefaultTextStyle(ParagraphStyle elementStyle, Document document)
 	{
-		int num = ((elementStyle.DefaultStyleIndex < 0) ? 0 : elementStyle.DefaultStyleIndex);
-		bool flag = num >= document.DefaultTextStyles.Length;
+		int index = ((elementStyle.DefaultStyleIndex < 0) ? 0 : elementStyle.DefaultStyleIndex);
 		TextStyle textStyle;
-		if (flag)
+		if (index >= document.DefaultTextStyles.Length)
 		{
 			textStyle = document.DefaultTextStyles[0];
 		}
 		else
 		{
-			textStyle = document.DefaultTextStyles[num];
+			textStyle = document.DefaultTextStyles[index];
 		}
 		return textStyle;
 	}
@@ -46,60 +44,52 @@ internal static class StyleHelper
 	/// </summary>
 	public static TextStyle MergeTextStyles(TextStyle source, TextStyle target)
 	{
-		bool flag = target == null;
 		TextStyle textStyle;
-		if (flag)
+		if (target == null)
 		{
 			textStyle = source;
 		}
 		else
 		{
-			TextStyle textStyle2 = new TextStyle();
-			int[] array = target.ToIdentifierArray();
-			for (int i = 0; i < array.Length; i++)
+			TextStyle merged = new TextStyle();
+			foreach (int identifier in target.ToIdentifierArray())
 			{
-				int num2 = array[i];
-				bool flag2 = Array.IndexOf<int>(source.ToIdentifierArray(), num2) == -1;
-				if (flag2)
+				if (Array.IndexOf<int>(source.ToIdentifierArray(), identifier) == -1)
 				{
-					StyleHelper.CopyTextProperty(num2, target, textStyle2);
+					StyleHelper.CopyTextProperty(identifier, target, merged);
 				}
 			}
-			foreach (int num3 in source.ToIdentifierArray())
+			foreach (int identifier in source.ToIdentifierArray())
 			{
-				StyleHelper.CopyTextProperty(num3, source, textStyle2);
+				StyleHelper.CopyTextProperty(identifier, source, merged);
 			}
-			textStyle = textStyle2;
+			textStyle = merged;
 		}
 		return textStyle;
 	}
 
 	public static ParagraphStyle MergeParagraphStyles(ParagraphStyle source, ParagraphStyle target)
 	{
-		bool flag = target == null;
 		ParagraphStyle paragraphStyle;
-		if (flag)
+		if (target == null)
 		{
 			paragraphStyle = source;
 		}
 		else
 		{
-			ParagraphStyle paragraphStyle2 = new ParagraphStyle();
-			int[] array = target.ToIdentifierArray();
-			for (int i = 0; i < array.Length; i++)
+			ParagraphStyle merged = new ParagraphStyle();
+			foreach (int identifier in target.ToIdentifierArray())
 			{
-				int num2 = array[i];
-				bool flag2 = Array.IndexOf<int>(source.ToIdentifierArray(), num2) == -1;
-				if (flag2)
+				if (Array.IndexOf<int>(source.ToIdentifierArray(), identifier) == -1)
 				{
-					StyleHelper.CopyParagraphProperty(num2, target, paragraphStyle2);
+					StyleHelper.CopyParagraphProperty(identifier, target, merged);
 				}
 			}
-			foreach (int num3 in source.ToIdentifierArray())
+			foreach (int identifier in source.ToIdentifierArray())
 			{
-				StyleHelper.CopyParagraphProperty(num3, source, paragraphStyle2);
+				StyleHelper.CopyParagraphProperty(identifier, source, merged);
 			}
-			paragraphStyle = paragraphStyle2;
+			paragraphStyle = merged;
 		}
 		return paragraphStyle;
 	}
@@ -108,11 +98,9 @@ internal static class StyleHelper
 	{
 		// Colour counts only when identifier 46 or 68 is present and the index is within the
 		// document palette; otherwise the default colour is used.
-		bool flag = (Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 46) != -1 || Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 68) != -1) && elementStyle.ColorIndex > -1;
-		if (flag)
+		if ((Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 46) != -1 || Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 68) != -1) && elementStyle.ColorIndex > -1)
 		{
-			bool flag2 = elementStyle.ColorIndex < document.Colors.Length;
-			if (flag2)
+			if (elementStyle.ColorIndex < document.Colors.Length)
 			{
 				return document.Colors[elementStyle.ColorIndex];
 			}
@@ -122,8 +110,7 @@ internal static class StyleHelper
 
 	public static double GetTextSizeInPoints(TextStyle elementStyle)
 	{
-		bool flag = Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 12) != -1 || Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 57) != -1;
-		if (flag)
+		if (Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 12) != -1 || Array.IndexOf<int>(elementStyle.ToIdentifierArray(), 57) != -1)
 		{
 			// The raw size is scaled by 7.874015748031496E-05, so a raw value of 127000 gives 10
 			// points. Without identifier 12 or 57 the default scale is returned.
@@ -138,9 +125,8 @@ internal static class StyleHelper
 	/// </summary>
 	public static double GetLineSpacing(ParagraphStyle elementStyle, double fontSize)
 	{
-		bool flag = elementStyle.LineSpacingType == LineSpacingType.Lines;
 		double lineSpacingValue;
-		if (flag)
+		if (elementStyle.LineSpacingType == LineSpacingType.Lines)
 		{
 			lineSpacingValue = elementStyle.LineSpacingValue * fontSize;
 		}
@@ -155,8 +141,7 @@ internal static class StyleHelper
 	{
 		// Decides which switch handles the id; ids outside both branches' cases are ignored, and
 		// ids listed with a bare break are recognised but not copied.
-		bool flag = (styleId > 4 && styleId <= 32) || (styleId >= 2 && styleId <= 23) || styleId == 30 || styleId == 32;
-		if (flag)
+		if ((styleId > 4 && styleId <= 32) || (styleId >= 2 && styleId <= 23) || styleId == 30 || styleId == 32)
 		{
 			switch (styleId)
 			{
@@ -292,8 +277,7 @@ internal static class StyleHelper
 	private static void CopyParagraphProperty(int styleId, ParagraphStyle source, ParagraphStyle target)
 	{
 		// Ids 4 and 12–19 go to the first switch; 15–17 and 26–51 are recognised but not copied.
-		bool flag = (styleId >= 12 && styleId <= 19) || styleId == 4;
-		if (flag)
+		if ((styleId >= 12 && styleId <= 19) || styleId == 4)
 		{
 			switch (styleId)
 			{

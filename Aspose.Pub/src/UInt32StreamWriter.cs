@@ -1,7 +1,4 @@
 using System.IO;
-using System.Resources;
-
-using system = System;
 
 internal static class UInt32StreamWriter
 {
@@ -10,13 +7,9 @@ internal static class UInt32StreamWriter
 	/// </summary>
 	public static void WriteUInt32(Stream stream, uint value)
 	{
-		byte b = (byte)value;
-		byte b2 = (byte)(value >> 8);
-		byte b3 = (byte)(value >> 16);
-		byte b4 = (byte)(value >> 24);
-		stream.WriteByte(b);
-		stream.WriteByte(b2);
-		stream.WriteByte(b3);
-		stream.WriteByte(b4);
+		stream.WriteByte((byte)value);
+		stream.WriteByte((byte)(value >> 8));
+		stream.WriteByte((byte)(value >> 16));
+		stream.WriteByte((byte)(value >> 24));
 	}
 }

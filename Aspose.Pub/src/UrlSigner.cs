@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Resources;
 using System.Security.Cryptography;
 using System.Text;
-
-using system = System;
 
 	internal sealed class UrlSigner
 	{
@@ -14,13 +11,13 @@ using system = System;
 		public static string ComputeSignature(string text, string key)
 		{
 			byte[] keyBytes = Encoding.UTF8.GetBytes(key);
-			byte[] array = Encoding.UTF8.GetBytes(text.ToLower());
+			byte[] textBytes = Encoding.UTF8.GetBytes(text.ToLower());
 			string result;
-			using (HMACSHA512 hMACSHA = new HMACSHA512(keyBytes))
+			using (HMACSHA512 hmac = new HMACSHA512(keyBytes))
 			{
 				// Base64url without padding: '+' becomes '-', '/' becomes '_' and trailing '=' are
 				// removed, so the result can go in a query string.
-				result = Convert.ToBase64String(hMACSHA.ComputeHash(array)).Replace('+', '-').Replace('/', '_')
+				result = Convert.ToBase64String(hmac.ComputeHash(textBytes)).Replace('+', '-').Replace('/', '_')
 					.TrimEnd('=');
 			}
 			return result;
@@ -28,11 +25,11 @@ using system = System;
 
 		public static string ComputeSignatureBytes(byte[] data, string key)
 		{
-			byte[] array = Encoding.UTF8.GetBytes(key);
+			byte[] keyBytes = Encoding.UTF8.GetBytes(key);
 			string result;
-			using (HMACSHA512 hMACSHA = new HMACSHA512(array))
+			using (HMACSHA512 hmac = new HMACSHA512(keyBytes))
 			{
-				result = Convert.ToBase64String(hMACSHA.ComputeHash(data)).Replace('+', '-').Replace('/', '_')
+				result = Convert.ToBase64String(hmac.ComputeHash(data)).Replace('+', '-').Replace('/', '_')
 					.TrimEnd('=');
 			}
 			return result;
@@ -41,8 +38,8 @@ using system = System;
 		public static string BuildSignedUrl(string url, string timestamp, string key)
 		{
 			// Picks '?' for a URL with no query yet, otherwise '&' to append.
-			string str = ((url.IndexOf('?') == -1) ? "?" : "&");
-			url += string.Format(ResourceStrings.LookupString(1770622153), str, ResourceStrings.LookupString(1770622608), timestamp);
+			string separator = ((url.IndexOf('?') == -1) ? "?" : "&");
+			url += string.Format(ResourceStrings.LookupString(1770622153), separator, ResourceStrings.LookupString(1770622608), timestamp);
 			// The signature covers the URL including the timestamp parameter just added, so that
 			// parameter has to be appended first.
 			url += string.Format(ResourceStrings.LookupString(1770622202), ResourceStrings.LookupString(1770622560), ComputeSignature(url, key));
