@@ -275,9 +275,9 @@ namespace Priritia.Data.Index.Index.Fields
         {
             // Add the default field definitions:
             ContentFieldDefinition = new FieldDefinition(Field.LUCENE_CONTENT, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeStemming, StoreNo, true);
-            // Both definitions go only into
-            // SearchAllFieldDefinitions, not Defaults. TryGetValue therefore misses them by name,
-            // and GetFieldDefinition would create a default definition for either.
+            // Both definitions go only into SearchAllFieldDefinitions, not Defaults. TryGetValue
+            // therefore misses them by name, and GetFieldDefinition would create a default
+            // definition for either.
             SearchAllStringFieldDefinition = new FieldDefinition(Field.SEARCH_ALL_STRING, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModNone, KeywordProcessingType.KeywordProcessingTypeNone, StoreNo, true);
             SearchAllWildcardStringFieldDefinition = new FieldDefinition(Field.SEARCH_ALL_STRING_WILDCARD, FieldType.FieldTypeString, KeywordProcessingModifier.KeywordProcessingModWildcardSearch, KeywordProcessingType.KeywordProcessingTypeNone, StoreNo, true);
 
